@@ -1,0 +1,138 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace AVPRTCLELib
+{
+    [ComImport, Guid("6E115363-E5AA-4766-87A2-98BC2FE16A3C"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
+    public interface _DAvPrtclE
+    {
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(4)]
+        short SetInputData(ref short buf, short len);
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(5)]
+        short GetOutputBuffer(ref short pbuf);
+    }
+
+    [ComImport, ClassInterface(ClassInterfaceType.None), Guid("F1FEAFAA-04A1-4200-B1F7-6FE1084A74D6"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), ComSourceInterfaces("AVPRTCLELib._DAvPrtclEEvents\0\0")]
+    public class AvPrtclEClass : _DAvPrtclE, AvPrtclE, _DAvPrtclEEvents_Event
+    {
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(4)]
+        public virtual extern short SetInputData(ref short buf, short len);
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(5)]
+        public virtual extern short GetOutputBuffer(ref short pbuf);
+    }
+
+    [ComVisible(false)]
+    public delegate void _DAvPrtclEEvents_OnEventEventHandler(short nCode);
+
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("69CF516C-A0CD-4C68-9EA0-21040C5165F3"), TypeLibType(TypeLibTypeFlags.FDispatchable)]
+    public interface _DAvPrtclEEvents
+    {
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(1)]
+        void OnEvent(short nCode);
+    }
+
+    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
+    public sealed class _DAvPrtclEEvents_SinkHelper : _DAvPrtclEEvents
+    {
+        public _DAvPrtclEEvents_OnEventEventHandler m_OnEventDelegate;
+        public int m_dwCookie;
+
+        internal _DAvPrtclEEvents_SinkHelper()
+        {
+            m_dwCookie = 0;
+            m_OnEventDelegate = null;
+        }
+
+        public void OnEvent(short nCode)
+        {
+            if (m_OnEventDelegate != null)
+            {
+                m_OnEventDelegate(nCode);
+            }
+        }
+    }
+
+    internal sealed partial class _DAvPrtclEEvents_EventProvider : _DAvPrtclEEvents_Event, IDisposable
+    {
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        private System.Collections.ArrayList m_aEventSinkHelpers;
+
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP;
+            Guid guid = new Guid(new byte[] { 0x6c, 0x51, 0xcf, 0x69, 0xcd, 160, 0x68, 0x4c, 0x9e, 160, 0x21, 4, 12, 0x51, 0x65, 0xf3 });
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out ppCP);
+            this.m_ConnectionPoint = ppCP;
+            this.m_aEventSinkHelpers = new System.Collections.ArrayList();
+        }
+
+        public void add_OnEvent(_DAvPrtclEEvents_OnEventEventHandler h)
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (this.m_ConnectionPoint == null)
+                {
+                    this.Init();
+                }
+                _DAvPrtclEEvents_SinkHelper helper = new _DAvPrtclEEvents_SinkHelper();
+                int pdwCookie = 0;
+                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
+                helper.m_dwCookie = pdwCookie;
+                helper.m_OnEventDelegate = h;
+                this.m_aEventSinkHelpers.Add(helper);
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnEvent(_DAvPrtclEEvents_OnEventEventHandler h)
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (this.m_aEventSinkHelpers != null)
+                {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _DAvPrtclEEvents_SinkHelper helper = (_DAvPrtclEEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+                        if ((helper.m_OnEventDelegate != null) && helper.m_OnEventDelegate.Equals(h))
+                        {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count == 1)
+                            {
+                                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                this.m_ConnectionPoint = null;
+                                this.m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
+        public _DAvPrtclEEvents_EventProvider(object connectionPointContainerObject)
+        {
+            this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer) connectionPointContainerObject;
+        }
+
+        public void Dispose()
+        {
+            typeof(_DAvPrtclEEvents_EventProvider).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

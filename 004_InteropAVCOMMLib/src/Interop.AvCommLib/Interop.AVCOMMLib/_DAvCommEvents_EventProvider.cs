@@ -1,0 +1,115 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Collections;
+using System.Threading;
+
+namespace AVCOMMLib
+{
+    internal sealed partial class _DAvCommEvents_EventProvider : _DAvCommEvents_Event, IDisposable
+    {
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private global::System.Collections.ArrayList m_aEventSinkHelpers;
+
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
+            Guid guid = new Guid(new byte[]
+            {
+                248,
+                39,
+                254,
+                199,
+                49,
+                120,
+                29,
+                68,
+                133,
+                105,
+                121,
+                27,
+                121,
+                199,
+                107,
+                219
+            });
+            m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
+            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
+            m_aEventSinkHelpers = new global::System.Collections.ArrayList();
+        }
+        public void add_OnEvent(_DAvCommEvents_OnEventEventHandler handler)
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _DAvCommEvents_SinkHelper sinkHelper = new _DAvCommEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(sinkHelper, out num);
+                sinkHelper.m_dwCookie = num;
+                sinkHelper.m_OnEventDelegate = handler;
+                m_aEventSinkHelpers.Add(sinkHelper);
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+        public void remove_OnEvent(_DAvCommEvents_OnEventEventHandler handler)
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    int num = 0;
+                    if (num < count)
+                    {
+                        while (true)
+                        {
+                            _DAvCommEvents_SinkHelper sinkHelper = (_DAvCommEvents_SinkHelper)m_aEventSinkHelpers[num];
+                            if (sinkHelper.m_OnEventDelegate != null && sinkHelper.m_OnEventDelegate.Equals(handler))
+                            {
+                                m_aEventSinkHelpers.RemoveAt(num);
+                                m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                                if (count == 1)
+                                {
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                }
+                                return;
+                            }
+                            num++;
+                            if (num >= count)
+                            {
+                                return;
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
+        public _DAvCommEvents_EventProvider(object container)
+        {
+            m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
+        }
+
+        public void Dispose()
+        {
+            ReleaseConnections();
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Collections;
+using System.Threading;
+
+namespace EQRESPLib
+{
+	sealed partial class _DEQrespEvents_EventProvider : _DEQrespEvents_Event, IDisposable
+	{
+		IConnectionPointContainer m_ConnectionPointContainer;
+		ArrayList m_aEventSinkHelpers;
+		IConnectionPoint m_ConnectionPoint;
+
+		void Init()
+		{
+			IConnectionPoint tmp = null;
+			Guid _guid = new Guid(new byte[] { 0xD2, 0xEC, 0xBE, 0x8C, 0x9D, 0x5A, 0xC3, 0x4A, 0xA4, 0x5C, 0x5C, 0x98, 0x5B, 0x49, 0x91, 0x3A });
+			m_ConnectionPointContainer.FindConnectionPoint(ref _guid, out tmp);
+			m_ConnectionPoint = tmp;
+			m_aEventSinkHelpers = new ArrayList();
+		}
+	
+		public void add_Change(_DEQrespEvents_ChangeEventHandler handler)
+		{
+			Monitor.Enter(this);
+			int cookie;
+			try
+			{
+				if (m_ConnectionPoint == null)
+					Init();
+				
+				_DEQrespEvents_SinkHelper helper = new _DEQrespEvents_SinkHelper();
+			
+				m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_ChangeDelegate = handler;
+				m_aEventSinkHelpers.Add(helper);			
+				
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+		}
+			
+		public void remove_Change(_DEQrespEvents_ChangeEventHandler handler)
+		{
+			Monitor.Enter(this);
+
+			try
+			{
+				if (m_aEventSinkHelpers == null)
+					return;
+
+				int cnt = m_aEventSinkHelpers.Count;
+				for (int i = 0; i < cnt; i++)
+				{
+					_DEQrespEvents_SinkHelper helper = (_DEQrespEvents_SinkHelper) m_aEventSinkHelpers[i];
+
+					if (helper.m_ChangeDelegate == null)
+						continue;
+					if (!(helper.m_ChangeDelegate.Equals(handler)))
+						continue;
+					m_aEventSinkHelpers.RemoveAt(i);
+					m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					if (cnt <= 1)
+					{
+						Marshal.ReleaseComObject(m_ConnectionPoint);
+						m_ConnectionPoint = null;
+						m_aEventSinkHelpers = null;
+					}
+					break; 
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+		}
+	
+		public _DEQrespEvents_EventProvider(object obj)
+		{
+			m_ConnectionPointContainer = (IConnectionPointContainer)obj;
+		}
+
+		public void Dispose()
+		{
+			Finalize();
+			GC.SuppressFinalize((object)this);
+		}
+	}
+}
