@@ -9,6 +9,12 @@ namespace AVPRTCLELib
     [ComImport, Guid("6E115363-E5AA-4766-87A2-98BC2FE16A3C"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _DAvPrtclE
     {
+        [DispId(1)]
+        bool Open { get; set; }
+        [DispId(2)]
+        object Input { get; set; }
+        [DispId(3)]
+        object Output { get; set; }
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(4)]
         short SetInputData(ref short buf, short len);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(5)]
@@ -18,14 +24,32 @@ namespace AVPRTCLELib
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("F1FEAFAA-04A1-4200-B1F7-6FE1084A74D6"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), ComSourceInterfaces("AVPRTCLELib._DAvPrtclEEvents\0\0")]
     public class AvPrtclEClass : _DAvPrtclE, AvPrtclE, _DAvPrtclEEvents_Event
     {
+        [DispId(1)]
+        public virtual extern bool Open { get; set; }
+        [DispId(2)]
+        public virtual extern object Input { get; set; }
+        [DispId(3)]
+        public virtual extern object Output { get; set; }
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(4)]
         public virtual extern short SetInputData(ref short buf, short len);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(5)]
         public virtual extern short GetOutputBuffer(ref short pbuf);
+        public virtual extern event _DAvPrtclEEvents_OnEventEventHandler OnEvent;
+    }
+
+    [ComImport, Guid("6E115363-E5AA-4766-87A2-98BC2FE16A3C"), CoClass(typeof(AvPrtclEClass))]
+    public interface AvPrtclE : _DAvPrtclE, _DAvPrtclEEvents_Event
+    {
     }
 
     [ComVisible(false)]
     public delegate void _DAvPrtclEEvents_OnEventEventHandler(short nCode);
+
+    [ComEventInterface(typeof(_DAvPrtclEEvents), typeof(_DAvPrtclEEvents_EventProvider)), ComVisible(false)]
+    public interface _DAvPrtclEEvents_Event
+    {
+        event _DAvPrtclEEvents_OnEventEventHandler OnEvent;
+    }
 
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("69CF516C-A0CD-4C68-9EA0-21040C5165F3"), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface _DAvPrtclEEvents
@@ -133,6 +157,38 @@ namespace AVPRTCLELib
         {
             typeof(_DAvPrtclEEvents_EventProvider).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
+        }
+    }
+
+    internal sealed partial class _DAvPrtclEEvents_EventProvider
+    {
+        event _DAvPrtclEEvents_OnEventEventHandler _DAvPrtclEEvents_Event.OnEvent
+        {
+            add { this.add_OnEvent(value); }
+            remove { this.remove_OnEvent(value); }
+        }
+
+        ~_DAvPrtclEEvents_EventProvider()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (_DAvPrtclEEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
         }
     }
 }

@@ -11,6 +11,20 @@ namespace EQRESPLib
 		ComSourceInterfaces("EQRESPLib._DEQrespEvents\0\0")]
 	public class EQrespClass : _DEQresp, EQresp, _DEQrespEvents_Event
 	{
+		[DispId(1)]
+		public virtual extern short Filters { get; set; }
+		[DispId(2)]
+		public virtual extern short FltNums { get; set; }
+		[DispId(3)]
+		public virtual extern uint fillColor { get; set; }
+		[DispId(4)]
+		public virtual extern uint forColor { get; set; }
+		[DispId(5)]
+		public virtual extern short isSubwoof { get; set; }
+		[DispId(6)]
+		public virtual extern uint rspColor { get; set; }
+		[DispId(7)]
+		public virtual extern short FltNo { get; set; }
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall),
 			DispId(8)]
 		public virtual extern short calResponse();
@@ -29,5 +43,6 @@ namespace EQRESPLib
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall),
 			DispId(13)]
 		public virtual extern short setFilter(short index, short type, short fc, short gain, short q);
+		public virtual extern event _DEQrespEvents_ChangeEventHandler Change;
 	}
 }

@@ -10,6 +10,20 @@ namespace EQRESPLib
 		TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden)]
 	public interface _DEQresp
 	{
+		[DispId(1)]
+		short Filters { get; set; }
+		[DispId(2)]
+		short FltNums { get; set; }
+		[DispId(3)]
+		uint fillColor { get; set; }
+		[DispId(4)]
+		uint forColor { get; set; }
+		[DispId(5)]
+		short isSubwoof { get; set; }
+		[DispId(6)]
+		uint rspColor { get; set; }
+		[DispId(7)]
+		short FltNo { get; set; }
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall),
 			DispId(8)]
 		short calResponse();

@@ -101,7 +101,7 @@ namespace AxAVPRTCLELib
 		{
 			if (ocx == null)
 				throw new AxHost.InvalidActiveXStateException("SetInputData", AxHost.ActiveXInvokeKind.MethodInvoke);
-            return ocx.SetInputData(ref buf, ref len);
+            return ocx.SetInputData(ref buf, len);
 		}
 		public virtual short	GetOutputBuffer(ref short pbuf)
 		{

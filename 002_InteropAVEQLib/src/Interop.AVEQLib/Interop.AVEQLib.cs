@@ -46,6 +46,13 @@ namespace AVEQLib
     [ComVisible(false)]
     public delegate void _DAVEQEvents_ChangeEventHandler(short nCode, int lParam);
     
+    [ComEventInterface(typeof(_DAVEQEvents), typeof(_DAVEQEvents_EventProvider))]
+    [ComVisible(false)]
+    public interface _DAVEQEvents_Event
+    {
+        event _DAVEQEvents_ChangeEventHandler Change;
+    }
+    
     internal sealed partial class _DAVEQEvents_EventProvider : _DAVEQEvents_Event, IDisposable
     {
         
@@ -153,6 +160,45 @@ namespace AVEQLib
         }
     }
     
+    internal sealed partial class _DAVEQEvents_EventProvider
+    {
+        
+        event _DAVEQEvents_ChangeEventHandler _DAVEQEvents_Event.Change
+        {
+            add
+            {
+                this.add_Change(value);
+            }
+            remove
+            {
+                this.remove_Change(value);
+            }
+        }
+        
+        private void Finalize()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if ((m_ConnectionPoint != null))
+                {
+                    foreach (_DAVEQEvents_SinkHelper tmpSinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+    }
+    
     [Guid("F9FEB7E6-BA6E-4C21-9F68-1FA2A36381F0")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
@@ -182,6 +228,13 @@ namespace AVEQLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(13)]
         short setFilter(short index, short type, short fc, short gain, short q);
+    }
+
+    [Guid("F9FEB7E6-BA6E-4C21-9F68-1FA2A36381F0")]
+    [CoClass(typeof(AVEQClass))]
+    [ComImport()]
+    public interface AVEQ : _DAVEQ, _DAVEQEvents_Event
+    {
     }
 
     [ComSourceInterfaces("AVEQLib._DAVEQEvents\0\0")]
@@ -217,5 +270,7 @@ namespace AVEQLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(13)]
         public virtual extern short setFilter(short index, short type, short fc, short gain, short q);
+
+        public virtual extern event _DAVEQEvents_ChangeEventHandler Change;
     }
 }

@@ -14,5 +14,7 @@ namespace AVCOMMLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(4)]
         public virtual extern short GetUsbInput(ref short buf);
+
+        public virtual extern event _DAvCommEvents_OnEventEventHandler OnEvent;
     }
 }
