@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Stubs;
 using Xunit;
@@ -23,6 +24,20 @@ public class EventProviderTests
             fire((TSink)sink.Value);
     }
 
+    // Adds a handler to a provider that nothing holds afterwards, and lets the collector finalize it.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static StandInConnectionPoint Abandon<TEvents>(Action<TEvents> add)
+    {
+        add(Provider<TEvents>(out var cp));
+        return cp;
+    }
+
+    static void Collect()
+    {
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+    }
+
     [Fact]
     public void AveqChangeReachesHandlersUntilRemoved()
     {
@@ -42,6 +57,10 @@ public class EventProviderTests
 
         ((IDisposable)events).Dispose();
         Assert.Empty(cp.Sinks);
+
+        var abandoned = Abandon<AVEQLib._DAVEQEvents_Event>(x => x.Change += a);
+        Collect();
+        Assert.Empty(abandoned.Sinks);
     }
 
     [Fact]
@@ -63,6 +82,10 @@ public class EventProviderTests
 
         ((IDisposable)events).Dispose();
         Assert.Empty(cp.Sinks);
+
+        var abandoned = Abandon<EQRESPLib._DEQrespEvents_Event>(x => x.Change += a);
+        Collect();
+        Assert.Empty(abandoned.Sinks);
     }
 
     [Fact]
@@ -84,6 +107,10 @@ public class EventProviderTests
 
         ((IDisposable)events).Dispose();
         Assert.Empty(cp.Sinks);
+
+        var abandoned = Abandon<AVCOMMLib._DAvCommEvents_Event>(x => x.OnEvent += a);
+        Collect();
+        Assert.Empty(abandoned.Sinks);
     }
 
     [Fact]

@@ -12,7 +12,12 @@ namespace EQRESPLib
 			remove { remove_Change(value); }
 		}
 
-		void Finalize()
+		~_DEQrespEvents_EventProvider()
+		{
+			ReleaseConnections();
+		}
+
+		void ReleaseConnections()
 		{
 			Monitor.Enter(this);
 			try

@@ -87,7 +87,7 @@ namespace EQRESPLib
 
 		public void Dispose()
 		{
-			Finalize();
+			ReleaseConnections();
 			GC.SuppressFinalize((object)this);
 		}
 	}

@@ -155,7 +155,7 @@ namespace AVEQLib
         
         public void Dispose()
         {
-            this.Finalize();
+            this.ReleaseConnections();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -175,7 +175,12 @@ namespace AVEQLib
             }
         }
         
-        private void Finalize()
+        ~_DAVEQEvents_EventProvider()
+        {
+            this.ReleaseConnections();
+        }
+        
+        private void ReleaseConnections()
         {
             System.Threading.Monitor.Enter(this);
             try

@@ -18,6 +18,11 @@ namespace AVCOMMLib
             }
         }
 
+        ~_DAvCommEvents_EventProvider()
+        {
+            ReleaseConnections();
+        }
+
         private void ReleaseConnections()
         {
             Monitor.Enter(this);
