@@ -16,25 +16,7 @@ namespace AVCOMMLib
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
-            Guid guid = new Guid(new byte[]
-            {
-                248,
-                39,
-                254,
-                199,
-                49,
-                120,
-                29,
-                68,
-                133,
-                105,
-                121,
-                27,
-                121,
-                199,
-                107,
-                219
-            });
+            Guid guid = typeof(_DAvCommEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
             m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
             m_aEventSinkHelpers = new global::System.Collections.ArrayList();

@@ -65,23 +65,7 @@ namespace AVEQLib
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
-            Guid tmpIID = new System.Guid(new byte[] {
-                        252,
-                        49,
-                        59,
-                        164,
-                        226,
-                        25,
-                        80,
-                        75,
-                        168,
-                        156,
-                        185,
-                        169,
-                        111,
-                        173,
-                        199,
-                        207});
+            Guid tmpIID = typeof(_DAVEQEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
             m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();

@@ -88,7 +88,7 @@ namespace AVPRTCLELib
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP;
-            Guid guid = new Guid(new byte[] { 0x6c, 0x51, 0xcf, 0x69, 0xcd, 160, 0x68, 0x4c, 0x9e, 160, 0x21, 4, 12, 0x51, 0x65, 0xf3 });
+            Guid guid = typeof(_DAvPrtclEEvents).GUID;
             this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out ppCP);
             this.m_ConnectionPoint = ppCP;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();

@@ -16,7 +16,7 @@ namespace EQRESPLib
 		void Init()
 		{
 			IConnectionPoint tmp = null;
-			Guid _guid = new Guid(new byte[] { 0xD2, 0xEC, 0xBE, 0x8C, 0x9D, 0x5A, 0xC3, 0x4A, 0xA4, 0x5C, 0x5C, 0x98, 0x5B, 0x49, 0x91, 0x3A });
+			Guid _guid = typeof(_DEQrespEvents).GUID;
 			m_ConnectionPointContainer.FindConnectionPoint(ref _guid, out tmp);
 			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
