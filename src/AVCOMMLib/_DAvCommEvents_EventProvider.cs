@@ -9,7 +9,7 @@ namespace AVCOMMLib
     internal sealed partial class _DAvCommEvents_EventProvider : _DAvCommEvents_Event, IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
-        private global::System.Collections.ArrayList m_aEventSinkHelpers;
+        private ArrayList m_aEventSinkHelpers;
 
         private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
 
@@ -18,8 +18,8 @@ namespace AVCOMMLib
             System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
             Guid guid = typeof(_DAvCommEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
-            m_aEventSinkHelpers = new global::System.Collections.ArrayList();
+            m_ConnectionPoint = connectionPoint;
+            m_aEventSinkHelpers = new ArrayList();
         }
         public void add_OnEvent(_DAvCommEvents_OnEventEventHandler handler)
         {

@@ -12,11 +12,9 @@ namespace AVCOMMLib
         public int m_dwCookie;
         public void OnEvent(short a_nCode)
         {
-            _DAvCommEvents_OnEventEventHandler onEventDelegate = m_OnEventDelegate;
-            if (onEventDelegate != null)
+            if (m_OnEventDelegate != null)
             {
-                onEventDelegate(a_nCode);
-                return;
+                m_OnEventDelegate(a_nCode);
             }
         }
 

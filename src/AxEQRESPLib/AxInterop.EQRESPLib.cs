@@ -158,48 +158,42 @@ namespace AxEQRESPLib {
             if ((this.ocx == null)) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("calResponse", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short retval = this.ocx.calResponse();
-            return retval;
+            return this.ocx.calResponse();
         }
         
         public virtual short getFreq(short index) {
             if ((this.ocx == null)) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("getFreq", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short retval = this.ocx.getFreq(index);
-            return retval;
+            return this.ocx.getFreq(index);
         }
         
         public virtual short getQ(short index) {
             if ((this.ocx == null)) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("getQ", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short retval = this.ocx.getQ(index);
-            return retval;
+            return this.ocx.getQ(index);
         }
         
         public virtual short getGain(short index) {
             if ((this.ocx == null)) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("getGain", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short retval = this.ocx.getGain(index);
-            return retval;
+            return this.ocx.getGain(index);
         }
         
         public virtual short getType(short index) {
             if ((this.ocx == null)) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("getType", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short retval = this.ocx.getType(index);
-            return retval;
+            return this.ocx.getType(index);
         }
         
         public virtual short setFilter(short index, short type, short fc, short gain, short q) {
             if ((this.ocx == null)) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("setFilter", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short retval = this.ocx.setFilter(index, type, fc, gain, q);
-            return retval;
+            return this.ocx.setFilter(index, type, fc, gain, q);
         }
         
         protected override void CreateSink() {

@@ -88,7 +88,7 @@ namespace EQRESPLib
 		public void Dispose()
 		{
 			ReleaseConnections();
-			GC.SuppressFinalize((object)this);
+			GC.SuppressFinalize(this);
 		}
 	}
 }

@@ -14,7 +14,6 @@ namespace EQRESPLib
 		{
 			if (m_ChangeDelegate != null)
 				m_ChangeDelegate(nCode, lParam);
-			return;
 		}
 
 		internal _DEQrespEvents_SinkHelper()
