@@ -31,9 +31,9 @@ namespace AVCOMMLib
                     Init();
                 }
                 _DAvCommEvents_SinkHelper sinkHelper = new _DAvCommEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out num);
-                sinkHelper.m_dwCookie = num;
+                int cookie = 0;
+                m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
                 sinkHelper.m_OnEventDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -50,15 +50,15 @@ namespace AVCOMMLib
                 if (m_aEventSinkHelpers != null)
                 {
                     int count = m_aEventSinkHelpers.Count;
-                    int num = 0;
-                    if (num < count)
+                    int index = 0;
+                    if (index < count)
                     {
                         while (true)
                         {
-                            _DAvCommEvents_SinkHelper sinkHelper = (_DAvCommEvents_SinkHelper)m_aEventSinkHelpers[num];
+                            _DAvCommEvents_SinkHelper sinkHelper = (_DAvCommEvents_SinkHelper)m_aEventSinkHelpers[index];
                             if (sinkHelper.m_OnEventDelegate != null && sinkHelper.m_OnEventDelegate.Equals(handler))
                             {
-                                m_aEventSinkHelpers.RemoveAt(num);
+                                m_aEventSinkHelpers.RemoveAt(index);
                                 m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                 if (count == 1)
                                 {
@@ -68,8 +68,8 @@ namespace AVCOMMLib
                                 }
                                 return;
                             }
-                            num++;
-                            if (num >= count)
+                            index++;
+                            if (index >= count)
                             {
                                 return;
                             }

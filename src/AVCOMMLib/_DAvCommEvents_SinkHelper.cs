@@ -10,11 +10,11 @@ namespace AVCOMMLib
         public _DAvCommEvents_OnEventEventHandler m_OnEventDelegate;
 
         public int m_dwCookie;
-        public void OnEvent(short a_nCode)
+        public void OnEvent(short nCode)
         {
             if (m_OnEventDelegate != null)
             {
-                m_OnEventDelegate(a_nCode);
+                m_OnEventDelegate(nCode);
             }
         }
 

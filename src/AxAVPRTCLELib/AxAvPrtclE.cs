@@ -14,7 +14,7 @@ namespace AxAVPRTCLELib
 		private AVPRTCLELib._DAvPrtclE		ocx = null;
 		private AxAvPrtclEEventMulticaster	eventMulticaster = null;
 		private ConnectionPointCookie		cookie = null;
-        private _DAvPrtclEEvents_OnEventEventHandler  _Event = null;
+        private _DAvPrtclEEvents_OnEventEventHandler  onEvent = null;
 
 		public AxAvPrtclE() : base("f1feafaa-04a1-4200-b1f7-6fe1084a74d6")
 		{
@@ -86,12 +86,12 @@ namespace AxAVPRTCLELib
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                _Event += value;
+                onEvent += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                _Event -= value;
+                onEvent -= value;
             }
         }
         #endregion
@@ -148,8 +148,8 @@ namespace AxAVPRTCLELib
 
         internal void RaiseOnOnEvent(object sender, _DAvPrtclEEvents_OnEventEvent e)
         {
-            if (_Event != null)
-                _Event(sender, e);
+            if (onEvent != null)
+                onEvent(sender, e);
         }
     }
 

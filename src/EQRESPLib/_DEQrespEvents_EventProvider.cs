@@ -15,10 +15,10 @@ namespace EQRESPLib
 
 		void Init()
 		{
-			IConnectionPoint tmp = null;
-			Guid _guid = typeof(_DEQrespEvents).GUID;
-			m_ConnectionPointContainer.FindConnectionPoint(ref _guid, out tmp);
-			m_ConnectionPoint = tmp;
+			IConnectionPoint connectionPoint = null;
+			Guid guid = typeof(_DEQrespEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 	
@@ -80,9 +80,9 @@ namespace EQRESPLib
 			}
 		}
 	
-		public _DEQrespEvents_EventProvider(object obj)
+		public _DEQrespEvents_EventProvider(object container)
 		{
-			m_ConnectionPointContainer = (IConnectionPointContainer)obj;
+			m_ConnectionPointContainer = (IConnectionPointContainer)container;
 		}
 
 		public void Dispose()
